@@ -1,0 +1,2 @@
+// TALDANEX finds the plug-ins of an assembly through its AssemblyPluginLoadAttribute.
+[assembly: TALDANEX.Plugin.SpecialtyStat.SpecialtyStatAttrLoader]

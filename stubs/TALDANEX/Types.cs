@@ -60,17 +60,16 @@ namespace TALDANEX.Types
         Polygon
     }
 
+    // Only X and Y are read; z is not kept.
     public struct PointD
     {
         public PointD(double x, double y, double z)
         {
             X = x;
             Y = y;
-            Z = z;
         }
 
         public double X;
         public double Y;
-        public double Z;
     }
 }

@@ -98,7 +98,7 @@ namespace TALDANEX.Map.MapView
             if (hit == null || (ModifierKeys & Keys.Control) == 0) selected.Clear();
             if (hit != null && !selected.Contains(hit)) selected.Add(hit);
             Invalidate();
-            if (hit != null) selected.OnMouseClick();
+            selected.OnMouseClick();
         }
     }
 }

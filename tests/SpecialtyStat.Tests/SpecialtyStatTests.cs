@@ -57,6 +57,11 @@ public class SpecialtyStatTests : IDisposable
         return list.Items.Cast<ListViewItem>().Select(item => item.SubItems[1].Text).ToArray();
     }
 
+    private static string[] ColumnTitles(SpecialtyStatUI window)
+    {
+        return ((ListView)window.Controls["lstStatData"]).Columns.Cast<ColumnHeader>().Select(column => column.Text).ToArray();
+    }
+
     private SpecialtyStatUI OpenStat(string elementName)
     {
         m_Application.Map.SelectedObjects.Add(Element(elementName));
@@ -89,9 +94,13 @@ public class SpecialtyStatTests : IDisposable
         SpecialtyStatUI window = OpenStat("东一区");
 
         Assert.Equal(new[] { "GD1-1", "GD1-2", "GD1-3" }, WellNames(window));
-        Assert.Equal(new[] { "序号", "井名", "井别", "井深", "完钻日期" }, ((ListView)window.Controls["lstStatData"]).Columns.Cast<ColumnHeader>().Select(column => column.Text));
+        Assert.Equal(new[] { "序号", "井名", "井别", "井深", "完钻日期" }, ColumnTitles(window));
         Assert.EndsWith("沙二段主力油层，自喷投产。", window.Controls["textBox1"].Text);
         Assert.Equal("钻井统计：共 3 口井", window.Controls["textBox2"].Text);
+
+        // Running another stat while the window is open shows the new result.
+        Container(typeof(GeometryElement)).GetMenus(Element("东一区"))[1].PerformClick();
+        Assert.Equal("产量统计：共 3 口井", System.Windows.Forms.Application.OpenForms.OfType<SpecialtyStatUI>().Single().Controls["textBox2"].Text);
     }
 
     [Fact]
@@ -111,10 +120,17 @@ public class SpecialtyStatTests : IDisposable
 
         m_Application.Map.SelectedObjects.Clear();
         m_Application.Map.SelectedObjects.Add(Element("东二区"));
+        m_Application.Map.SelectedObjects.Add(new Feature());
         m_Application.Map.SelectedObjects.OnMouseClick();
 
-        Assert.Equal(new[] { "GD2-1", "GD2-2", "GD2-1", "GD2-2" }, WellNames(window));
+        // The class's last stat, once, for each geometry element selected.
+        Assert.Equal(new[] { "GD2-1", "GD2-2" }, WellNames(window));
+        Assert.Equal(new[] { "序号", "井名", "日产油", "日产水", "含水率" }, ColumnTitles(window));
         Assert.Equal("产量统计：共 2 口井", window.Controls["textBox2"].Text);
+
+        m_Application.Map.SelectedObjects.Clear();
+        m_Application.Map.SelectedObjects.OnMouseClick();
+        Assert.Empty(WellNames(window));
     }
 
     [Fact]
@@ -122,13 +138,17 @@ public class SpecialtyStatTests : IDisposable
     {
         PolygonGeometry square = new PolygonGeometry { Vectors = new double[,] { { 0, 0, 0 }, { 10, 0, 0 }, { 10, 10, 0 }, { 0, 10, 0 }, { 0, 0, 0 } }, Relatived = true };
         PolygonGeometry rectangle = new PolygonGeometry { Vectors = new double[,] { { 20, 0, 0 }, { 30, 0, 0 }, { 30, 20, 0 }, { 0, 20, 0 }, { 0, 0, 0 } }, Relatived = true };
+        PolygonGeometry absoluteSquare = new PolygonGeometry { Vectors = new double[,] { { 10, 10, 0 }, { 20, 10, 0 }, { 20, 20, 0 }, { 10, 20, 0 } } };
 
         GeometryToAreaVistor polygonVisitor = new GeometryToAreaVistor();
         polygonVisitor.VisitGeometry(square);
         GeometryToAreaVistor complexVisitor = new GeometryToAreaVistor();
         complexVisitor.VisitGeometry(new ComplexAreaGeometry(square, rectangle));
+        GeometryToAreaVistor absoluteVisitor = new GeometryToAreaVistor();
+        absoluteVisitor.VisitGeometry(absoluteSquare);
 
         Assert.Equal(100, polygonVisitor.Area, 6);
         Assert.Equal(700, complexVisitor.Area, 6);
+        Assert.Equal(100, absoluteVisitor.Area, 6);
     }
 }

@@ -48,11 +48,11 @@ namespace TALDANEX.Plugin.SpecialtyStat
 
             for (int i = 0; i < icount; i++)
             {
-                if ( i == 0 )
+                if ( i == 0 || !AGeometry.Relatived )
                 {
-                    bb[ 0 ] = new PointD( aa[ 0, 0 ], aa[ 0, 1 ], aa[ 0, 2 ] );
+                    bb[ i ] = new PointD( aa[ i, 0 ], aa[ i, 1 ], aa[ i, 2 ] );
 
-                    cc[ 0 ] = new PointF( (float)bb[ 0 ].X, (float)bb[ 0 ].Y );
+                    cc[ i ] = new PointF( (float)bb[ i ].X, (float)bb[ i ].Y );
                 }
                 else
                 {

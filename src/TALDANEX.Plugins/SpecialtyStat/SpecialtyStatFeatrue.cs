@@ -48,6 +48,7 @@ namespace TALDANEX.Plugin.SpecialtyStat
         private void tmpMenus_Click(object sender, EventArgs e)
         {
             TALDANEX.Entities.GeoIssueEntity.SpecialtyStat stat = (TALDANEX.Entities.GeoIssueEntity.SpecialtyStat)((ToolStripMenuItem)sender).Tag;
+            if (f1 != null && !f1.IsDisposed) f1.Close();
 
             for (int i = 0; i < m_Application.Map.SelectedObjects.Count; i++)
             {

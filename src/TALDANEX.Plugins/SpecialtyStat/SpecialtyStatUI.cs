@@ -47,7 +47,7 @@ namespace TALDANEX.Plugin.SpecialtyStat
             this.textBox1.Clear();
             this.textBox2.Clear();
             GeometryElement geometryElement = new GeometryElement();
-            if ( m_Application.Map.SelectedObjects == null )
+            if ( m_Application.Map.SelectedObjects == null || m_Application.Map.SelectedObjects.Count == 0 )
                 return;
 
             if ( m_Application.Map.SelectedObjects[ 0 ].GetType() != typeof( GeometryElement ) )
@@ -65,9 +65,12 @@ namespace TALDANEX.Plugin.SpecialtyStat
             for (int j = 0; j < specialtyStats.Count; j++)
             {
                 tmpStat = (TALDANEX.Entities.GeoIssueEntity.SpecialtyStat)specialtyStats[j];
+                lstStatData.Items.Clear();
+                this.well = new string[ 0 ];
                 for (int i = 0; i < m_Application.Map.SelectedObjects.Count; i++)
                 {
                     GeometryElement tmpGeoElement = m_Application.Map.SelectedObjects[ i ] as GeometryElement;
+                    if ( tmpGeoElement == null ) continue;
 
                     ServerCallAgent agent1 = new ServerCallAgent( m_Application.Connection );
 
@@ -165,6 +168,7 @@ namespace TALDANEX.Plugin.SpecialtyStat
         /// <param name="b"></param>
         private void SetColumn(object[,] b)
         {
+            lstStatData.Columns.Clear();
             for (int i = 0; i < b.GetLength( 1 ) - 1; i++)
             {
                 lstStatData.Columns.Add( b[ 0, i ].ToString() );

@@ -59,17 +59,4 @@ namespace TALDANEX.Types
         Polyline,
         Polygon
     }
-
-    // Only X and Y are read; z is not kept.
-    public struct PointD
-    {
-        public PointD(double x, double y, double z)
-        {
-            X = x;
-            Y = y;
-        }
-
-        public double X;
-        public double Y;
-    }
 }

@@ -34,38 +34,32 @@ namespace TALDANEX.Plugin.SpecialtyStat
             AGeometry.Accept(this);
             if (AGeometry.GType == GeometryType.Polygon)
             {
-                double ghfArea = TALDANEX.Math.GraphMath.CalculateArea( this.m_PointF );
-                this.m_area = ghfArea;
+                this.m_area = TALDANEX.Math.GraphMath.CalculateArea( this.m_PointF );
             }
         }
 
         public void GetGeometrVertex( SimpleGeometry AGeometry )
         {
-            double[ , ] aa = AGeometry.Vectors;
-            PointD[ ] bb = new PointD[ aa.GetLength( 0 ) ];
-            PointF[] cc = new PointF[ aa.GetLength( 0 ) ];
-            int icount = aa.GetLength( 0 );
+            double[ , ] vectors = AGeometry.Vectors;
+            PointF[] points = new PointF[ vectors.GetLength( 0 ) ];
+            int icount = vectors.GetLength( 0 );
 
             for (int i = 0; i < icount; i++)
             {
                 if ( i == 0 || !AGeometry.Relatived )
                 {
-                    bb[ i ] = new PointD( aa[ i, 0 ], aa[ i, 1 ], aa[ i, 2 ] );
-
-                    cc[ i ] = new PointF( (float)bb[ i ].X, (float)bb[ i ].Y );
+                    points[ i ] = new PointF( (float)vectors[ i, 0 ], (float)vectors[ i, 1 ] );
                 }
                 else
                 {
-                    bb[ i ] = new PointD( aa[ 0, 0 ] + aa[ i, 0 ], aa[ 0, 1 ] + aa[ i, 1 ], aa[ 0, 2 ]+aa[i,2]);
-                    cc[ i ] = new PointF( (float)bb[ i ].X, (float)bb[ i ].Y );
+                    points[ i ] = new PointF( (float)( vectors[ 0, 0 ] + vectors[ i, 0 ] ), (float)( vectors[ 0, 1 ] + vectors[ i, 1 ] ) );
                 }
             }
-            this.m_Count += cc.Length;
+            this.m_Count += points.Length;
             Array.Resize( ref this.m_PointF, this.m_Count );
-            Array.Copy( cc, 0, this.m_PointF, this.m_Count - cc.Length, cc.Length );
+            Array.Copy( points, 0, this.m_PointF, this.m_Count - points.Length, points.Length );
 
-            double area = TALDANEX.Math.GraphMath.CalculateArea( cc );
-            this.Area = area;
+            this.Area = TALDANEX.Math.GraphMath.CalculateArea( points );
         }
 
         #region GeometryVisitor 成员

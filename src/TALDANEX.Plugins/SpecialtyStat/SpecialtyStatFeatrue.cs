@@ -16,7 +16,7 @@ namespace TALDANEX.Plugin.SpecialtyStat
     public class SpecialtyStatFeatrue:IContextMenuProvider
     {
         private TALDANEX.Frame.Application m_Application = null;
-        private static SpecialtyStatUI f1 = null;
+        private static SpecialtyStatUI m_StatUI = null;
 
         public SpecialtyStatFeatrue(TALDANEX.Frame.Application Application)
         {
@@ -36,7 +36,7 @@ namespace TALDANEX.Plugin.SpecialtyStat
             for (int i = 0; i < count; i++)
             {
                 ToolStripMenuItem newMenu = new ToolStripMenuItem();
-                newMenu.Tag = (TALDANEX.Entities.GeoIssueEntity.SpecialtyStat)specialtyStats[i];
+                newMenu.Tag = specialtyStats[i];
                 newMenu.Text = ((TALDANEX.Entities.GeoIssueEntity.SpecialtyStat)specialtyStats[i]).StatName;
                 newMenu.Click += new EventHandler(tmpMenus_Click);
                 list.Add(newMenu);
@@ -48,7 +48,7 @@ namespace TALDANEX.Plugin.SpecialtyStat
         private void tmpMenus_Click(object sender, EventArgs e)
         {
             TALDANEX.Entities.GeoIssueEntity.SpecialtyStat stat = (TALDANEX.Entities.GeoIssueEntity.SpecialtyStat)((ToolStripMenuItem)sender).Tag;
-            if (f1 != null && !f1.IsDisposed) f1.Close();
+            if (m_StatUI != null && !m_StatUI.IsDisposed) m_StatUI.Close();
 
             for (int i = 0; i < m_Application.Map.SelectedObjects.Count; i++)
             {
@@ -75,16 +75,16 @@ namespace TALDANEX.Plugin.SpecialtyStat
                 {
                     if (result[ 0 ] != null)
                     {
-                        if (f1 == null || f1.IsDisposed)
+                        if (m_StatUI == null || m_StatUI.IsDisposed)
                         {
-                            f1 = new SpecialtyStatUI(result, m_Application);
-                            f1.Show(m_Application.Map.ActivedMapview);
+                            m_StatUI = new SpecialtyStatUI(result, m_Application);
+                            m_StatUI.Show(m_Application.Map.ActivedMapview);
                             
                         }
                         else
                         {
-                            f1.Visible = false;
-                            f1.Show(m_Application.Map.ActivedMapview);
+                            m_StatUI.Visible = false;
+                            m_StatUI.Show(m_Application.Map.ActivedMapview);
                         }
                     }
                 }
@@ -97,54 +97,55 @@ namespace TALDANEX.Plugin.SpecialtyStat
 
         private double GetArea(TALDANEX.Entities.Geometries.Geometry geometry)
         {
-            int count = ((TALDANEX.Entities.Geometries.PolygonGeometry)geometry).Vectors.GetLength(0);
+            TALDANEX.Entities.Geometries.PolygonGeometry polygon = (TALDANEX.Entities.Geometries.PolygonGeometry)geometry;
+            int count = polygon.Vectors.GetLength(0);
 
-            PointF[] PP = new PointF[ count ];
+            PointF[] points = new PointF[ count ];
 
             for (int i = 0; i < count; i++)
             {
-                PP[ i ].X = (float)((TALDANEX.Entities.Geometries.PolygonGeometry)geometry).Vectors[ i, 0 ];
-                PP[ i ].Y = (float)((TALDANEX.Entities.Geometries.PolygonGeometry)geometry).Vectors[ i, 1 ];
+                points[ i ].X = (float)polygon.Vectors[ i, 0 ];
+                points[ i ].Y = (float)polygon.Vectors[ i, 1 ];
 
-                if (((TALDANEX.Entities.Geometries.PolygonGeometry)geometry).Relatived)
+                if (polygon.Relatived)
                 {
                     if (i == 0)
                     {
-                        PP[ 0 ].X = (float)((TALDANEX.Entities.Geometries.PolygonGeometry)geometry).Vectors[ 0, 0 ];
-                        PP[ 0 ].Y = (float)((TALDANEX.Entities.Geometries.PolygonGeometry)geometry).Vectors[ 0, 1 ];
+                        points[ 0 ].X = (float)polygon.Vectors[ 0, 0 ];
+                        points[ 0 ].Y = (float)polygon.Vectors[ 0, 1 ];
 
                     }
                     else
                     {
-                        PP[ i ].X = (float)((TALDANEX.Entities.Geometries.PolygonGeometry)geometry).Vectors[ i, 0 ] + PP[ 0 ].X;
-                        PP[ i ].Y = (float)((TALDANEX.Entities.Geometries.PolygonGeometry)geometry).Vectors[ i, 1 ] + PP[ 0 ].Y;
+                        points[ i ].X = (float)polygon.Vectors[ i, 0 ] + points[ 0 ].X;
+                        points[ i ].Y = (float)polygon.Vectors[ i, 1 ] + points[ 0 ].Y;
                     }
                 }
 
             }
 
-            return CalculateArea(PP);
+            return CalculateArea(points);
         }
 
-        private double CalculateArea(PointF[] pp)
+        private double CalculateArea(PointF[] points)
         {
-            double ghfArea = 0;
+            double area = 0;
             try
             {
-                if (pp.Length < 3)
+                if (points.Length < 3)
                 {
                     return 0;
                 }
 
-                for (int i = 0; i < pp.Length - 1; i++) ghfArea += pp[ i ].X * pp[ i + 1 ].Y - pp[ i + 1 ].X * pp[ i ].Y;
+                for (int i = 0; i < points.Length - 1; i++) area += points[ i ].X * points[ i + 1 ].Y - points[ i + 1 ].X * points[ i ].Y;
 
-                ghfArea += pp[ pp.Length - 1 ].X * pp[ 0 ].Y - pp[ 0 ].X * pp[ pp.Length - 1 ].Y;
-                ghfArea = System.Math.Abs(ghfArea * 0.5);
-                return ghfArea;
+                area += points[ points.Length - 1 ].X * points[ 0 ].Y - points[ 0 ].X * points[ points.Length - 1 ].Y;
+                area = System.Math.Abs(area * 0.5);
+                return area;
             }
             catch
             {
-                return ghfArea;
+                return area;
             }
         }
 

@@ -46,13 +46,12 @@ namespace TALDANEX.Plugin.SpecialtyStat
             this.well = new string[ 0 ];
             this.textBox1.Clear();
             this.textBox2.Clear();
-            GeometryElement geometryElement = new GeometryElement();
             if ( m_Application.Map.SelectedObjects == null || m_Application.Map.SelectedObjects.Count == 0 )
                 return;
 
             if ( m_Application.Map.SelectedObjects[ 0 ].GetType() != typeof( GeometryElement ) )
                 return;
-            geometryElement = (GeometryElement)m_Application.Map.SelectedObjects[ 0 ];
+            GeometryElement geometryElement = (GeometryElement)m_Application.Map.SelectedObjects[ 0 ];
             //生成Feature对象
             Feature feaTemp = new Feature();
             feaTemp.CustomProperties.PropertyData = geometryElement.CustomProperties.PropertyData;
@@ -72,8 +71,6 @@ namespace TALDANEX.Plugin.SpecialtyStat
                     GeometryElement tmpGeoElement = m_Application.Map.SelectedObjects[ i ] as GeometryElement;
                     if ( tmpGeoElement == null ) continue;
 
-                    ServerCallAgent agent1 = new ServerCallAgent( m_Application.Connection );
-
                     Feature newFeature = new Feature();
                     newFeature.Geometry = tmpGeoElement.Geometry;
                     newFeature.CustomProperties.PropertyData = tmpGeoElement.CustomProperties.PropertyData;
@@ -83,7 +80,7 @@ namespace TALDANEX.Plugin.SpecialtyStat
 
                     m_Application.Map.ActivedMapview.Cursor = Cursors.WaitCursor;
 
-                    object[] result = agent1.SpecialtyStat( newFeature, tmpStat, m_Application.Map.ActivedMapview.DisplayCoordSystem.Data, m_Application.Connection.SystemID );
+                    object[] result = agent.SpecialtyStat( newFeature, tmpStat, m_Application.Map.ActivedMapview.DisplayCoordSystem.Data, m_Application.Connection.SystemID );
                     m_Application.Map.ActivedMapview.Cursor = oldCursor;
                     if ( result != null )
                     {
@@ -110,8 +107,7 @@ namespace TALDANEX.Plugin.SpecialtyStat
                 string tmpStr = lstView.SelectedItems[ 0 ].SubItems[ 1 ].Text;
                 for (int i = 0; i < well.Length; i++)
                 {
-                    string[] ss = new string[ 2 ];
-                    ss = well[ i ].Split( ';' );
+                    string[] ss = well[ i ].Split( ';' );
                     if (ss[0] == tmpStr)
                     {
                         string desc = ss[ 1 ];
@@ -212,8 +208,7 @@ namespace TALDANEX.Plugin.SpecialtyStat
                 this.lstStatData.Items.Add( tmpContent );
             }
 
-            string[] ss = new string[ 2 ];
-            ss = well[ 0 ].Split( ';' );
+            string[] ss = well[ 0 ].Split( ';' );
             string desc = ss[ 1 ];
             this.textBox1.Text = "备注：\r\n=======================================\r\r\n" + desc;
         }

@@ -22,14 +22,14 @@ namespace TALDANEX.Plugin.SpecialtyStat
 
         void TALDANEX.Frame.IPlugin.Load( TALDANEX.Frame.Application TALDANEXApplication )
         {
-            IContextMenuContainer tmpPrivateContainer = TALDANEXApplication.AppExtension.GetStaticExtension( typeof( Feature), typeof( IContextMenuContainer ) ) as IContextMenuContainer;
+            IContextMenuContainer tmpFeatureContainer = TALDANEXApplication.AppExtension.GetStaticExtension( typeof( Feature), typeof( IContextMenuContainer ) ) as IContextMenuContainer;
 
-            if ( tmpPrivateContainer == null )
+            if ( tmpFeatureContainer == null )
             {
-                tmpPrivateContainer = new TALDANEX.Types.ContextMenuContainer();
-                TALDANEXApplication.AppExtension.BindStaticExtension( typeof( Feature ), typeof( IContextMenuContainer ), tmpPrivateContainer );
+                tmpFeatureContainer = new TALDANEX.Types.ContextMenuContainer();
+                TALDANEXApplication.AppExtension.BindStaticExtension( typeof( Feature ), typeof( IContextMenuContainer ), tmpFeatureContainer );
             }
-            tmpPrivateContainer.Add( new SpecialtyStatFeatrue( TALDANEXApplication ) );
+            tmpFeatureContainer.Add( new SpecialtyStatFeatrue( TALDANEXApplication ) );
 
             IContextMenuContainer tmpGeoContainer = TALDANEXApplication.AppExtension.GetStaticExtension( typeof( GeometryElement ), typeof( IContextMenuContainer ) ) as IContextMenuContainer;
 
